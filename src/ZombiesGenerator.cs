@@ -66,31 +66,31 @@ public class ZombiesGenerator : MonoBehaviour {
             timer = Timestep;
                 if(waveNo == 1)
                 {
-                    // Integer Random.Range leaves out its upper bound, so path indexes 0 to 6 are
+                    // Integer Random.Range leaves out its upper bound, so path indexes 0 to 7 are
                     // drawn. Each zombie reads this in its Start.
-                    enemygeneratedforpoint = Random.Range(0, 7);
+                    enemygeneratedforpoint = Random.Range(0, 8);
                     Instantiate(zombieswave1[Random.Range(0,zombieswave1.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
                 }
                 if (waveNo == 2)
                 {
-                    enemygeneratedforpoint = Random.Range(0, 7);
+                    enemygeneratedforpoint = Random.Range(0, 8);
                     Instantiate(zombieswave2[Random.Range(0,zombieswave2.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
                 }
                 if (waveNo == 3)
                 {
-                    enemygeneratedforpoint = Random.Range(0, 7);
+                    enemygeneratedforpoint = Random.Range(0, 8);
                     Instantiate(zombieswave3[Random.Range(0,zombieswave3.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
                 }
                 if (waveNo == 4)
                 {
 
-                    enemygeneratedforpoint = Random.Range(0, 7);
+                    enemygeneratedforpoint = Random.Range(0, 8);
                     Instantiate(zombieswave4[Random.Range(0,zombieswave4.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
                 }
                 // Every wave from 5 onward uses the wave-5 prefabs.
                 if (waveNo >= 5)
                 {
-                    enemygeneratedforpoint = Random.Range(0, 7);
+                    enemygeneratedforpoint = Random.Range(0, 8);
                     Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
                 }
             zombieCounter--;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class destroyParentObject : MonoBehaviour
+{
+    public void destoryGameObject()
+    {
+        Destroy(gameObject);
+    }
+}
