@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal static List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
         internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static bool loading;
@@ -51,9 +51,9 @@ namespace UnityEngine
         {
             List<MonoBehaviour> live = Behaviours(true);
             foreach (MonoBehaviour b in live)
-                if (!b.started && !b.destroyed) { b.started = true; b.Send("Start"); }
-            foreach (MonoBehaviour b in live)
-                if (!b.destroyed) b.Send("Update");
+                if (!b.started) { b.started = true; b.Send("Start"); }
+            // Destroy waits for the end of the frame, so every behaviour of this list is still live here.
+            foreach (MonoBehaviour b in live) b.Send("Update");
             Physics.Step();
             Time.time += Time.deltaTime;
             foreach (var call in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
