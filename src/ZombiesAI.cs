@@ -153,9 +153,9 @@ public class ZombiesAI : MonoBehaviour
             Debug.Log("second hit");
             Invoke("StateChange", 1.1f);
         }
-        // This runs after the subtraction, so the shot that takes energy to zero or below pays the
-        // 10 coins.
-        if (energy <= 0f)
+        // This runs after the subtraction, so only the shot that takes energy from above zero to zero
+        // or below pays the 10 coins.
+        if (energy <= 0f && energy + 50f > 0f)
         {
             ScoreManager.Instance.addcoins(10);
         }
@@ -189,14 +189,17 @@ public class ZombiesAI : MonoBehaviour
     }
 
     /// <summary>
-    /// A headshot takes 200 energy and always pays 25 coins, however much energy is left. The
-    /// headshot banner is hidden after 1 second.
+    /// A headshot takes 200 energy and pays 25 coins while the zombie lives, however much energy is
+    /// left. The headshot banner is hidden after 1 second.
     /// </summary>
     public void headshot()
     {
         energy = energy - 200f;
         anim.SetInteger("ZombieAnim", 3);
-        ScoreManager.Instance.addcoins(25);
+        if (energy + 200f > 0f)
+        {
+            ScoreManager.Instance.addcoins(25);
+        }
         GUIManager.Instance.headshot.SetActive(true);
         Invoke("headshotOFF", 1f);
         
@@ -302,7 +305,7 @@ public class ZombiesAI : MonoBehaviour
         // After death nothing below runs, but the energy drain above still does.
         if (reacheddestination) { return;}
 
-        // ZombiesAttackTrigger sets check. The scan takes the first object tagged "shooters"
+        // ZombiesAttackTrigger sets check. The scan takes the first living object tagged "shooters"
         // within 5 units.
         if (check)
         {
@@ -310,7 +313,7 @@ public class ZombiesAI : MonoBehaviour
             for (int i = 0; i < sold.Length; i++)
             {
                 dis = Vector3.Distance(sold[i].transform.position, gameObject.transform.position);
-                if (dis < 5f)
+                if (dis < 5f && sold[i].GetComponent<SoldierHealth>().Soldierenergy >= 0f)
                 {
                     check = false;
                     s1 = sold[i].GetComponent<SoldierHealth>();

@@ -69,29 +69,29 @@ public class ZombiesGenerator : MonoBehaviour {
                     // Integer Random.Range leaves out its upper bound, so path indexes 0 to 7 are
                     // drawn. Each zombie reads this in its Start.
                     enemygeneratedforpoint = Random.Range(0, 8);
-                    Instantiate(zombieswave1[Random.Range(0,zombieswave1.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave1[Random.Range(0,zombieswave1.Length)], transform.position, transform.rotation);
                 }
                 if (waveNo == 2)
                 {
                     enemygeneratedforpoint = Random.Range(0, 8);
-                    Instantiate(zombieswave2[Random.Range(0,zombieswave2.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave2[Random.Range(0,zombieswave2.Length)], transform.position, transform.rotation);
                 }
                 if (waveNo == 3)
                 {
                     enemygeneratedforpoint = Random.Range(0, 8);
-                    Instantiate(zombieswave3[Random.Range(0,zombieswave3.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave3[Random.Range(0,zombieswave3.Length)], transform.position, transform.rotation);
                 }
                 if (waveNo == 4)
                 {
 
                     enemygeneratedforpoint = Random.Range(0, 8);
-                    Instantiate(zombieswave4[Random.Range(0,zombieswave4.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave4[Random.Range(0,zombieswave4.Length)], transform.position, transform.rotation);
                 }
                 // Every wave from 5 onward uses the wave-5 prefabs.
                 if (waveNo >= 5)
                 {
                     enemygeneratedforpoint = Random.Range(0, 8);
-                    Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, transform.rotation);
                 }
             zombieCounter--;
             if (zombieCounter <= 0)

@@ -29,7 +29,7 @@ public class bombergenerator : MonoBehaviour
 
             timer = Timestep;
            
-                Instantiate(bomber, transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                Instantiate(bomber, transform.position, transform.rotation);
             GUIManager.Instance.watchbomber.SetActive(true);
 
 

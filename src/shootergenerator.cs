@@ -31,7 +31,7 @@ public class shootergenerator : MonoBehaviour {
     void Start ()
     {
         timer = Timestep;
-        for (int i = 0; i < pointindicator.Length - 1; i++)
+        for (int i = 0; i < pointindicator.Length; i++)
         {
             pointindicator[i] = false;
         }
@@ -66,7 +66,7 @@ public class shootergenerator : MonoBehaviour {
                     pointindicator[i] = true;
                     // The slot index is set so the new shooter can read which point it belongs to.
                     enemygeneratedforpoint = i;
-                    Instantiate(shooter, transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(shooter, transform.position, transform.rotation);
                     counter++;
                     break;
                 }

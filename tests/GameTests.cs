@@ -261,7 +261,11 @@ public class GameTests
             int wave = generator.waveNo;
             Engine.Frame();
             foreach (ZombiesAI z in Zombies().Where(z => !seen.Any(s => s.zombie == z)))
+            {
+                // Until its first Update a new zombie faces as its generator does.
+                Assert.Equal(generator.transform.eulerAngles, z.transform.eulerAngles);
                 seen.Add((z, wave, generator.enemygeneratedforpoint, frame));
+            }
         }
         Engine.Frame();
         Assert.Equal(new[] { 5, 9, 11, 13 }, Enumerable.Range(1, 4).Select(w => seen.Count(s => s.wave == w)));
@@ -309,20 +313,21 @@ public class GameTests
         Assert.Equal(1, ScoreManager.Instance.currentKills);
         int coins = Coins;
         Assert.Equal(10, coins);
+        // Shots at the dead zombie pay nothing more.
         ShootAt(zombie.transform.position);
+        ShootAt(Head(zombie));
         Assert.Equal(1, ScoreManager.Instance.currentKills);
-        Assert.Equal(coins + 10, Coins);
+        Assert.Equal(coins, Coins);
+        Do("tilt 0 1", "click onShoot");
+        Assert.Equal((5, 2), (Gun.Clip, Gun.Magazine));
         Do("wait 2");
         ShootAt(Head(Nearest()));
-        Assert.Equal(coins + 35, Coins);
+        Assert.Equal(coins + 25, Coins);
         Assert.True(Gui.headshot.activeSelf);
         Do("wait 1");
         Assert.False(Gui.headshot.activeSelf);
         Do("tilt 0 1");
-        while (Gun.Clip > 0) Do("click onShoot");
-        Do("click onShoot");
-        Assert.Equal((5, 2), (Gun.Clip, Gun.Magazine));
-        for (int i = 0; i < 15 + 2; i++) Do("click onShoot");
+        for (int i = 0; i < 14 + 2; i++) Do("click onShoot");
         Assert.Equal((0, 0), (Gun.Clip, Gun.Magazine));
         Do("click onShoot");
         Assert.True(Gui.AmmoFail.activeSelf);
@@ -353,6 +358,7 @@ public class GameTests
             RunUntil(() => Soldiers().Count == slot + 1, 10);
             Engine.Frame();
             Assert.Equal(generator.points[slot].transform.position, Soldiers().Last().transform.position);
+            Assert.Equal(generator.transform.eulerAngles, Soldiers().Last().transform.eulerAngles);
         }
         Animator anim = Soldiers()[0].anim;
         var states = new List<int> { anim.GetInteger("EnemState") };
@@ -455,5 +461,7 @@ public class GameTests
         Assert.Equal(angle + 5f, rotor.transform.eulerAngles.y);
         Do("wait 20.1");
         Assert.Equal(2, Engine.Objects.Count(o => o.name == "Bomber"));
+        Vector3 facing = Engine.Objects.Single(o => o.GetComponent<bombergenerator>() != null).transform.eulerAngles;
+        Assert.All(Engine.Objects.Where(o => o.name == "Bomber"), b => Assert.Equal(facing, b.transform.eulerAngles));
     }
 }

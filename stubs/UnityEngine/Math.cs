@@ -34,6 +34,25 @@ namespace UnityEngine
         public float x, y, z, w;
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+        // Turns about z, then x, then y, in degrees.
+        public static Quaternion Euler(Vector3 e)
+        {
+            float cx = MathF.Cos(e.x * Mathf.Deg2Rad / 2), sx = MathF.Sin(e.x * Mathf.Deg2Rad / 2), cy = MathF.Cos(e.y * Mathf.Deg2Rad / 2);
+            float sy = MathF.Sin(e.y * Mathf.Deg2Rad / 2), cz = MathF.Cos(e.z * Mathf.Deg2Rad / 2), sz = MathF.Sin(e.z * Mathf.Deg2Rad / 2);
+            return new Quaternion(cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz, cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
+        }
+
+        // The same angles back, read after scaling to unit length: a zero quaternion holds no rotation, so its angles are NaN.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float n = MathF.Sqrt(x * x + y * y + z * z + w * w), a = x / n, b = y / n, c = z / n, d = w / n;
+                return new Vector3(MathF.Asin(Math.Clamp(2 * (d * a - b * c), -1f, 1f)), MathF.Atan2(2 * (a * c + d * b), 1 - 2 * (a * a + b * b)),
+                    MathF.Atan2(2 * (a * b + d * c), 1 - 2 * (a * a + c * c))) * Mathf.Rad2Deg;
+            }
+        }
     }
 
     public static class Mathf

@@ -35,6 +35,7 @@ namespace UnityEngine
                 if (pair.Key is Component from && !(from is Transform))
                     CopyFields(from, (Component)pair.Value, map);
             copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (var pair in map)
                 if (pair.Value is MonoBehaviour b && !Engine.loading) b.Awaken();
             return copy;
@@ -220,6 +221,12 @@ namespace UnityEngine
                 float pitch = eulerAngles.x * Mathf.Deg2Rad, yaw = eulerAngles.y * Mathf.Deg2Rad;
                 return new Vector3(MathF.Sin(yaw) * MathF.Cos(pitch), -MathF.Sin(pitch), MathF.Cos(yaw) * MathF.Cos(pitch));
             }
+        }
+
+        public Quaternion rotation
+        {
+            get { return Quaternion.Euler(eulerAngles); }
+            set { eulerAngles = value.eulerAngles; }
         }
 
         public void Rotate(Vector3 eulers) { eulerAngles = eulerAngles + eulers; }
