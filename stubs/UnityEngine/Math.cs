@@ -38,8 +38,8 @@ namespace UnityEngine
         // Turns about z, then x, then y, in degrees.
         public static Quaternion Euler(Vector3 e)
         {
-            float cx = MathF.Cos(e.x * Mathf.Deg2Rad / 2), sx = MathF.Sin(e.x * Mathf.Deg2Rad / 2), cy = MathF.Cos(e.y * Mathf.Deg2Rad / 2);
-            float sy = MathF.Sin(e.y * Mathf.Deg2Rad / 2), cz = MathF.Cos(e.z * Mathf.Deg2Rad / 2), sz = MathF.Sin(e.z * Mathf.Deg2Rad / 2);
+            Vector3 h = e * (Mathf.Deg2Rad / 2);
+            float cx = MathF.Cos(h.x), sx = MathF.Sin(h.x), cy = MathF.Cos(h.y), sy = MathF.Sin(h.y), cz = MathF.Cos(h.z), sz = MathF.Sin(h.z);
             return new Quaternion(cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz, cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
         }
 
