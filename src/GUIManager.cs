@@ -119,7 +119,7 @@ public class GUIManager : MonoBehaviour
 
 		Time.timeScale = 1;
 		instance = this;
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	void Start () 
 	{

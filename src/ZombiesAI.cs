@@ -263,7 +263,7 @@ public class ZombiesAI : MonoBehaviour
     /// </summary>
     public void destroy()
     {
-        transform.gameObject.transform.GetComponentInParent<destroyParentObject>().destoryGameObject();
+        transform.GetComponentInParent<destroyParentObject>().destoryGameObject();
     }
 
     private void OnDisable()

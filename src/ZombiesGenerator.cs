@@ -45,7 +45,7 @@ public class ZombiesGenerator : MonoBehaviour {
     {
         waveNo++;
         // Wave size is 5 plus twice the wave number: wave 2 has 9 zombies and wave 3 has 11.
-        nofZombies = 5 + (int)(waveNo * 2);
+        nofZombies = 5 + waveNo * 2;
         zombieCounter = nofZombies;
         // Nothing spawns for 25 seconds before the next wave begins.
         waveTimer = 25f;
