@@ -30,7 +30,7 @@ public class ZombiesAI : MonoBehaviour
 	public int currPt;
     private int firestates;
     private bool isshooting;
-    private bool reacheddestination;
+    private bool isDead;
     public int enemygeneratedforpoint=0;
     public float energy;
     public bool changestate = false;
@@ -44,7 +44,7 @@ public class ZombiesAI : MonoBehaviour
     private float dis;
     private float dis1;
     public GameObject barrier;
-    private SoldierHealth s1;
+    private SoldierHealth targetSoldier;
 
     // Use this for initialization
     void Start()
@@ -234,12 +234,12 @@ public class ZombiesAI : MonoBehaviour
 
 
     /// <summary>
-    /// Setting reacheddestination stops all movement and targeting in Update. The object is removed
+    /// Setting isDead stops all movement and targeting in Update. The object is removed
     /// 2 seconds later.
     /// </summary>
     public void dead()
     {
-        reacheddestination = true;
+        isDead = true;
         anim.SetInteger("ZombieAnim", 3);
         blood.SetActive(true);
        Invoke("destroy",2f);
@@ -303,7 +303,7 @@ public class ZombiesAI : MonoBehaviour
 
 
         // After death nothing below runs, but the energy drain above still does.
-        if (reacheddestination) { return;}
+        if (isDead) { return;}
 
         // ZombiesAttackTrigger sets check. The scan takes the first living object tagged "shooters"
         // within 5 units.
@@ -316,7 +316,7 @@ public class ZombiesAI : MonoBehaviour
                 if (dis < 5f && sold[i].GetComponent<SoldierHealth>().Soldierenergy >= 0f)
                 {
                     check = false;
-                    s1 = sold[i].GetComponent<SoldierHealth>();
+                    targetSoldier = sold[i].GetComponent<SoldierHealth>();
                     // Setting i to the length ends the loop at the first soldier found.
                     i = sold.Length;
                     movetowardsSoilder = true;
@@ -327,7 +327,7 @@ public class ZombiesAI : MonoBehaviour
         {
             // Once the targeted soldier is gone and the path is still open, the zombie goes back
             // to walking its path.
-            if (s1 == null)
+            if (targetSoldier == null)
             {
 
                 if (move)
@@ -339,15 +339,15 @@ public class ZombiesAI : MonoBehaviour
         }
         if (movetowardsSoilder)
         {
-            transform.LookAt(s1.transform.position);
-            transform.position = Vector3.MoveTowards(transform.position, s1.transform.position, speed * Time.deltaTime);
-            dis1 = Vector3.Distance(s1.transform.position, gameObject.transform.position);
+            transform.LookAt(targetSoldier.transform.position);
+            transform.position = Vector3.MoveTowards(transform.position, targetSoldier.transform.position, speed * Time.deltaTime);
+            dis1 = Vector3.Distance(targetSoldier.transform.position, gameObject.transform.position);
             // Within 1.5 units the zombie stops to attack, and the soldier turns to face it.
             if (dis1 <= 1.5)
             {
                  anim.SetInteger("ZombieAnim", 4);
                  move1 = false;
-                s1.transform.LookAt(gameObject.transform.position);
+                targetSoldier.transform.LookAt(gameObject.transform.position);
                 movetowardsSoilder = false;
             }
         }
@@ -361,21 +361,21 @@ public class ZombiesAI : MonoBehaviour
         {
             // When the soldier's energy drops below zero, the zombie kills it and sets check to
             // look for another soldier.
-            if (s1.Soldierenergy < 0f)
+            if (targetSoldier.Soldierenergy < 0f)
             {
                 check = true;
                 move1 = true;
-                s1.anim.SetInteger("EnemState", 4);
-                s1.Invoke("destroygameobject", 1f);
-                s1.blood.SetActive(true);
-                s1.sparksGun.SetActive(false);
-                s1.sparks.SetActive(false);
-                s1.SoundShooting.SetActive(false);
+                targetSoldier.anim.SetInteger("EnemState", 4);
+                targetSoldier.Invoke("destroygameobject", 1f);
+                targetSoldier.blood.SetActive(true);
+                targetSoldier.sparksGun.SetActive(false);
+                targetSoldier.sparks.SetActive(false);
+                targetSoldier.SoundShooting.SetActive(false);
 
             }
             else
             {
-                s1.SoldierEnergy();
+                targetSoldier.SoldierEnergy();
             }
 
         }
