@@ -16,7 +16,7 @@ public class shooter_enemy_AI : MonoBehaviour
         timer = Timestep;
     }
 
-    int i;
+    int state;
 
     // Update is called once per frame
     void Update()
@@ -27,12 +27,12 @@ public class shooter_enemy_AI : MonoBehaviour
             timer = Timestep;
             // Steps EnemState through 0 to 5, one step every Timestep seconds, then goes back to
             // 0.
-            anim.SetInteger("EnemState", i);
-            i++;
+            anim.SetInteger("EnemState", state);
+            state++;
 
-            if(i==6)
+            if(state==6)
             {
-                i = 0;
+                state = 0;
             }
         }
         timer -= Time.deltaTime;
